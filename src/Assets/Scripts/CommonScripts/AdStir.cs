@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class AdStir : MonoBehaviour
+{
+		public GameObject AdBottom;
+
+		void Awake ()
+		{
+				if (GameObject.FindWithTag ("buttomBanner") == null) {
+						Instantiate (AdBottom);
+				}
+		}
+	
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SendScoreRanking : MonoBehaviour
+{
+
+		// Use this for initialization
+		void Start ()
+		{
+				AndroidJavaClass prs = new AndroidJavaClass ("com.gogame.gamefeatscoreboardplugin.ScoreBoardAppPlugin");
+				AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
+				prs.CallStatic ("sendScore", jo, "YOUR_APP_PACKAGE_NAME", Score.score.ToString ());
+				prs.CallStatic ("sendHistoryScore", jo, "YOUR_APP_PACKAGE_NAME", Score.score.ToString ());
+		
+		}
+
+}
