@@ -50,7 +50,7 @@ static class Scenes {
 		GameObject bird = Park(Obj("Bird", 0, 0, 0, null));
 		bird.tag = "enemy";
 		bird.AddComponent<AudioSource>();
-		bird.AddComponent<Enemy>();
+		bird.AddComponent<Enemy>().clipHit = new AudioClip { name = "hit" };
 		Box(Art(Obj("Target", 0, 0, -0.1f, bird), "target"), 1.5f, 1.5f, 1);
 		Art(Obj("Body", 0, 0, 0, bird), "bird");
 		Art(Obj("Princess", 0, 0, 0, bird), "princess");
@@ -75,7 +75,9 @@ static class Scenes {
 		lifes.AddComponent<LifeManager>().life = Park(Art(Obj("Life", 0, 0, 0, null), "life"));
 		GameObject miss = Box(Obj("MissCountWall", 4, 2, 2, cam), 60, 40, 3, true);
 		miss.AddComponent<AudioSource>();
-		miss.AddComponent<MissCountWallScript>().life = lifes;
+		MissCountWallScript missCount = miss.AddComponent<MissCountWallScript>();
+		missCount.life = lifes;
+		missCount.clipDamege = new AudioClip { name = "damege" };
 		Art(Obj("MissPlane", 4, 2, 2, miss), "miss").active = false;
 		Obj("Score", 0, 0, 0, null).AddComponent<Score>();
 		GameObject mater = Obj("EnergyMater", -74.4f, -5.1f, 4.3f, null);
@@ -94,13 +96,14 @@ static class Scenes {
 		energy.energyMater = mater;
 		energy.dropPrefab = Drop<DropEnergy>("DropEnergy", "dropEnergy");
 		ui.AddComponent<DropLifeManager>().dropLifePrefab = Drop<DropLife>("DropLife", "dropLife");
-		Box(Obj("rendaBtn", -78, -3.3f, 4.25f, null), 0.6f, 0.4f, 0.5f).AddComponent<RendaBtn>().UICamera = uiCamera;
+		Box(Obj("rendaBtn", -80.5f, -3.3f, 4.25f, null), 0.6f, 0.4f, 0.5f).AddComponent<RendaBtn>().UICamera = uiCamera;
 
 		MainCamera main = cam.AddComponent<MainCamera>();
 		main.cutinMan = Art(Obj("CutinMan", -85.6f, -5, 4, null), "cutin_chara");
 		main.cutinBack = Art(Obj("CutinBack", -78, -5.4f, 4.4f, null), "cutin");
 		main.syutyusen = Art(Obj("Syutyusen", -78, -5.4f, 4.45f, null), "syutyusen");
 		main.cutinMan.active = main.cutinBack.active = main.syutyusen.active = false;
+		main.cutinClip = new AudioClip { name = "cutin" };
 		main.uiCamera = ui;
 		Obj("ImobileIconFalse", 0, 0, 0, null).AddComponent<ImobileIconFalse>();
 	}
@@ -164,7 +167,8 @@ static class Scenes {
 		GameObject drop = Park(Box(Art(Obj(name, 0, 0, 0, null), name), 0.5f, 0.5f, 0.5f));
 		drop.tag = tag;
 		drop.AddComponent<AudioSource>();
-		drop.AddComponent<T>();
+		dynamic script = drop.AddComponent<T>();
+		script.clipGet = new AudioClip { name = "get" };
 		return drop;
 	}
 

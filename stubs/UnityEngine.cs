@@ -158,9 +158,8 @@ namespace UnityEngine {
 
 		// スクリプトは新しいインスタンスに public フィールドだけ写す
 		internal Component CopyTo (GameObject g) {
-			Component c = (Component)MemberwiseClone();
+			Component c = this is MonoBehaviour ? (Component)Activator.CreateInstance(GetType()) : (Component)MemberwiseClone();
 			if (this is MonoBehaviour) {
-				c = (Component)Activator.CreateInstance(GetType());
 				foreach (FieldInfo f in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) f.SetValue(c, f.GetValue(this));
 			}
 			c.gameObject = g;
@@ -369,7 +368,6 @@ namespace UnityEngine {
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
 		public static void Load (string name) {
-			objects.ForEach(g => g.gone = true);
 			objects.Clear();
 			routines.Clear();
 			doomed.Clear();
