@@ -434,7 +434,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static IEnumerable<BoxCollider> Colliders () {
+		internal static BoxCollider[] Colliders () {
 			return objects.Where(g => g.active).SelectMany(g => g.components.OfType<BoxCollider>()).ToArray();
 		}
 
@@ -444,7 +444,7 @@ namespace UnityEngine {
 				if (g.active && g.rigidbody != null) g.transform.position += g.rigidbody.velocity * Time.deltaTime;
 			}
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
-			BoxCollider[] all = Colliders().ToArray();
+			BoxCollider[] all = Colliders();
 			foreach (BoxCollider t in all.Where(b => b.isTrigger)) {
 				foreach (BoxCollider c in all.Where(b => b != t && Overlap(t, b))) {
 					Tuple<Collider, Collider> pair = Tuple.Create<Collider, Collider>(t, c);
