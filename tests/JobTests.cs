@@ -188,6 +188,9 @@ public class JobTests {
 		Assert.Equal(5, birds.Length);
 		Assert.True(birds[4].transform.position.z - birds[3].transform.position.z > 8, "interval grows");
 		Assert.InRange(cam.transform.position.x, 1.9f, 6.1f);
+		Hunt(p, () => false, 170);
+		Assert.Equal("Play", Engine.scene);
+		Assert.InRange(cam.rigidbody.velocity.z, 2.5f * 30, 2.5f * 30.5f);   // 最高速度で止まる
 	}
 
 	[Fact]

@@ -92,7 +92,7 @@ public class MainCamera : MonoBehaviour
 					speedUpTimer += Time.deltaTime;
 			
 					//加速させる場合
-					if (speedUpTimer >= speedUpTime) {
+					if (speedUpFlag && speedUpTimer >= speedUpTime) {
 				
 							speed = speed + 0.3f;
 					
