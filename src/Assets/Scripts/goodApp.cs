@@ -23,11 +23,11 @@ public class goodApp : MonoBehaviour {
 	        		btn_f = true;	
 				}	
 				if(Input.GetMouseButtonUp(0) && btn_f){
-					AndroidJavaClass	iCard			= new AndroidJavaClass ("jp.basicinc.gamefeat.android.sdk.controller.GameFeatAppController");
+					AndroidJavaClass	gameFeat		= new AndroidJavaClass ("jp.basicinc.gamefeat.android.sdk.controller.GameFeatAppController");
 					AndroidJavaClass 	unityPlayer		= new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 					AndroidJavaObject 	currentActivity	= unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 					
-					iCard.CallStatic("show",currentActivity);
+					gameFeat.CallStatic("show",currentActivity);
 					
 					transform.gameObject.renderer.material.mainTexture = offTexture;
 					btn_f = false;

@@ -29,10 +29,10 @@ public class Result : MonoBehaviour {
 		int i = PlayerPrefs.GetInt("playCount",0);
 		i++;
 		if(i%3==0){
-			AndroidJavaClass prs=new AndroidJavaClass("com.uran.aidplugin.AidPlugin");
+			AndroidJavaClass aidplugin=new AndroidJavaClass("com.uran.aidplugin.AidPlugin");
 			AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
-			prs.CallStatic("showDemandDialog",jo);
+			aidplugin.CallStatic("showDemandDialog",jo);
 			PlayerPrefs.SetInt("playCount",0);
 		}else{
 			PlayerPrefs.SetInt("playCount",i);

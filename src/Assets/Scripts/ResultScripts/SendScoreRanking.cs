@@ -6,11 +6,11 @@ public class SendScoreRanking : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				AndroidJavaClass prs = new AndroidJavaClass ("com.gogame.gamefeatscoreboardplugin.ScoreBoardAppPlugin");
+				AndroidJavaClass scoreBoardPlugin = new AndroidJavaClass ("com.gogame.gamefeatscoreboardplugin.ScoreBoardAppPlugin");
 				AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
-				prs.CallStatic ("sendScore", jo, "YOUR_APP_PACKAGE_NAME", Score.score.ToString ());
-				prs.CallStatic ("sendHistoryScore", jo, "YOUR_APP_PACKAGE_NAME", Score.score.ToString ());
+				scoreBoardPlugin.CallStatic ("sendScore", jo, "YOUR_APP_PACKAGE_NAME", Score.score.ToString ());
+				scoreBoardPlugin.CallStatic ("sendHistoryScore", jo, "YOUR_APP_PACKAGE_NAME", Score.score.ToString ());
 		
 		}
 
