@@ -62,8 +62,7 @@ public class DynamicNumber : MonoBehaviour {
 		
 		for (int i=0; i<scrLen; i++) {
 			
-			int loop = i;
-			float num = score % Mathf.Pow(10, loop+1) / Mathf.Pow(10, loop) ;
+			float num = score % Mathf.Pow(10, i+1) / Mathf.Pow(10, i) ;
 			Material keta = Resources.Load ("Materials/DynamicNumber/number"+ Mathf.Floor(num)) as Material;
 			keta.color =  numberColor;
 			GameObject keyObj  =(GameObject)numberTable[i.ToString()];
@@ -71,7 +70,7 @@ public class DynamicNumber : MonoBehaviour {
 			if(keyObj == null){
 				GameObject numberObj = Resources.Load("Prefab/number")as GameObject;	
 					
-				float posi =  numberPosition.x - numberScale.x*10 * loop;
+				float posi =  numberPosition.x - numberScale.x*10 * i;
 				keyObj = Instantiate(
 					numberObj, 
 					new Vector3(posi, numberPosition.y, numberPosition.z),
@@ -96,13 +95,12 @@ public class DynamicNumber : MonoBehaviour {
 		
 		for (int i=0; i<scrLen; i++) {
 			
-			int loop = i;
-			float num = score % Mathf.Pow(10, loop+1) / Mathf.Pow(10, loop) ;
+			float num = score % Mathf.Pow(10, i+1) / Mathf.Pow(10, i) ;
 			Material keta = Resources.Load ("Materials/DynamicNumber/number"+ Mathf.Floor(num)) as Material;
 			keta.color =  numberColor;
 			GameObject numberObj = Resources.Load("Prefab/number")as GameObject;	
 				
-			float posi =  numberPosition.x - numberScale.x*10 * loop;
+			float posi =  numberPosition.x - numberScale.x*10 * i;
 				GameObject keyObj = Instantiate(
 				numberObj, 
 					new Vector3(posi, numberPosition.y, numberPosition.z),
