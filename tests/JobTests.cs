@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// 各ジョブをプレイヤーのコマンドで動かす（GAME.md の番号）
+// 各ジョブをプレイヤーのコマンドで動かす
 public class JobTests {
 	readonly StringWriter output = new StringWriter();
 
@@ -71,7 +71,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job01TitleShowsBestScoreInDigits () {
+	public void TitleShowsBestScoreInDigits () {
 		PlayerPrefs.SetInt("MaxScore", 42);
 		string shown = Show(New());
 		Assert.Contains("number(Clone) (-0.27, 5.71, 0.00): number2", shown);
@@ -79,7 +79,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02ButtonsShowPressAndSwitchScenes () {
+	public void ButtonsShowPressAndSwitchScenes () {
 		Player p = New();
 		p.Aim("PlayButton");
 		Input.mouseDown = true;
@@ -97,19 +97,19 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03RankingOpensScoreboard () {
+	public void RankingOpensScoreboard () {
 		New().Tap("RankingButton");
 		Assert.Contains("ScoreBoardAppPlugin.showScoreBoard(currentActivity, YOUR_SCOREBOARD_APP_ID)", Said());
 	}
 
 	[Fact]
-	public void Job04RecommendedAppsOpensAppWall () {
+	public void RecommendedAppsOpensAppWall () {
 		New().Tap("OsusumeButton");
 		Assert.Contains("GameFeatAppController.show(currentActivity)", Said());
 	}
 
 	[Fact]
-	public void Job05IconAdOnTitleHiddenElsewhere () {
+	public void IconAdOnTitleHiddenElsewhere () {
 		Player p = New();
 		string said = Said();
 		Assert.Contains("createAdIcon(currentActivity, 0, 0, 1234567899, 8, 0, 317, 0, 0, 0, 0, false, false)", said);
@@ -119,7 +119,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06BannerOnceAScene () {
+	public void BannerOnceAScene () {
 		Player p = New();
 		p.Wait(1);
 		p.Tap("DescriptionButton");
@@ -129,7 +129,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07BackKeyAndPreload () {
+	public void BackKeyAndPreload () {
 		Player p = New();
 		Assert.Contains("AidPlugin.createAid(currentActivity, YOUR_AID_MEDIA_CODE)", Said());
 		foreach (string key in new[] { "Escape", "Home", "Menu" }) {
@@ -145,7 +145,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08LinksOpenStoresButNotOnIPhone () {
+	public void LinksOpenStoresButNotOnIPhone () {
 		Player p = New();
 		for (int i = 1; i <= 4; i++) p.Tap("Link" + i);
 		string said = Said();
@@ -155,7 +155,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09ScreenFit () {
+	public void ScreenFit () {
 		string shown = Show(New(720, 480));
 		Assert.Contains("BgPlane4s", shown);
 		Assert.DoesNotContain("BgPlane ", shown);
@@ -173,7 +173,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10RunSpeedsUpAndRenewsTheStage () {
+	public void RunSpeedsUpAndRenewsTheStage () {
 		Player p = New();
 		p.Tap("PlayButton");
 		GameObject cam = GameObject.Find("Main Camera");
@@ -194,7 +194,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11HitScoresAndRemovesTheBird () {
+	public void HitScoresAndRemovesTheBird () {
 		Player p = New();
 		p.Tap("PlayButton");
 		p.Wait(1);
@@ -211,7 +211,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12MissCostsALifeAndTheLastEndsTheGame () {
+	public void MissCostsALifeAndTheLastEndsTheGame () {
 		Player p = New();
 		p.Tap("PlayButton");
 		Assert.True(Until(() => Lives() == 2, 10));
@@ -224,7 +224,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13LifeDropAddsALife () {
+	public void LifeDropAddsALife () {
 		Player p = New();
 		p.Tap("PlayButton");
 		p.Tap("DropLife(Clone)");
@@ -245,7 +245,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14EnergyDropsFillTheMeterThenStartTheAttack () {
+	public void EnergyDropsFillTheMeterThenStartTheAttack () {
 		Player p = Attacking((shown, n) => {
 			if (n < 3) Assert.Contains("EnergyMater (-74.40, -5.10, 4.30): mater" + n, shown);
 		});
@@ -255,7 +255,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15AttackThroughThreeStagesRefillsTheLives () {
+	public void AttackThroughThreeStagesRefillsTheLives () {
 		Player p = Attacking();
 		Assert.Equal(1, AttackManager.attackNo);
 		string shown = Show(p);
@@ -279,7 +279,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15AttackNotFinishedGoesBackToNormal () {
+	public void AttackNotFinishedGoesBackToNormal () {
 		Player p = Attacking();
 		Assert.True(Until(() => GameObject.Find("RendaBtn") != null, 2));
 		p.Tap("RendaBtn");
@@ -291,7 +291,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job16GameOverPictureThenResult () {
+	public void GameOverPictureThenResult () {
 		PlayerPrefs.SetInt("MaxScore", 1);
 		Player p = New(720, 480);
 		p.Tap("PlayButton");
@@ -304,7 +304,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job17ResultKeepsTheBestAndAsksEveryThirdPlay () {
+	public void ResultKeepsTheBestAndAsksEveryThirdPlay () {
 		PlayerPrefs.SetInt("MaxScore", 5);
 		Player p = New();
 		p.Tap("PlayButton");
@@ -322,7 +322,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job18RendaDebugCounter () {
+	public void RendaDebugCounter () {
 		Player p = New();
 		p.Tap("PlayButton");
 		p.Tap("rendaBtn");
